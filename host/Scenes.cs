@@ -107,6 +107,7 @@ public static class Scenes
         g.RccUICTRight = Add<RCC_UIController>("SteerRight", g.carsCanvas);
         g.IndicatorLeft = Add<RCC_UIDashboardButton>("IndicatorLeft", g.carsCanvas);
         g.IndicatorRight = Add<RCC_UIDashboardButton>("IndicatorRight", g.carsCanvas);
+        g.IndicatorRight.side = RCC_UIDashboardButton.Side.Right;
 
         g.timePanal = Obj("timePanal");
         TimeScriptStandard timer = g.timePanal.AddComponent<TimeScriptStandard>();

@@ -639,6 +639,8 @@ public class GamePlayScript : MonoBehaviour
         {
             PlayerPrefs.SetInt("Unlocked_levels", unlocked_levels + 1);
         }
+        // Star keys count from 1, so level 0 saves "Level1Stars".
+        PlayerPrefs.SetInt("Level" + (selected_level + 1) + "Stars", TotaleStars);
 
         if(PlayerPrefs.GetInt("RemoveAdsTZ") == 0)
         {

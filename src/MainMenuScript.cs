@@ -116,9 +116,25 @@ public GameObject RemoveAdsTZ;
 
  	public void BuyRemoveAds()
     {
+        if (Billing.Buy("RemoveAds"))
+        {
+            PlayerPrefs.SetInt("RemoveAdsTZ", 1);
+            RemoveAdsTZ.SetActive(false);
+        }
     }
     public void RestorPurchases()
     {
+        if (Billing.Owns("RemoveAds"))
+        {
+            PlayerPrefs.SetInt("RemoveAdsTZ", 1);
+            RemoveAdsTZ.SetActive(false);
+            RestoreMessagetext.text = "Purchases restored";
+        }
+        else
+        {
+            RestoreMessagetext.text = "No purchases to restore";
+        }
+        RestoreMessageDialog.SetActive(true);
     }
 
     public void RestoreMessageOK()

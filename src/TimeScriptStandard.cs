@@ -36,7 +36,7 @@ public class TimeScriptStandard : MonoBehaviour
     void Awake()
     {
 
-        selectedLevel_Prefs = PlayerPrefs.GetInt("Selected_level", 1);
+        selectedLevel_Prefs = PlayerPrefs.GetInt("Selectedlevel", 1);
         hours = Hours;
         minutes = Minutes;
         seconds = Seconds;
@@ -181,13 +181,15 @@ public class TimeScriptStandard : MonoBehaviour
         if (SecondsRem > -1)
 			SecondsRem = 60 - seconds;
 
-        // Example: seconds at 59 gives SecondsRem 1, which shows "0:0" and stops the tick sound.
+        // Example: seconds at 59 gives SecondsRem 1, which shows "0:0", stops the tick sound and
+        // fails the level.
         if (HoursRem == 0 && MinutesRem == 0 && SecondsRem <= 1)
         {
             Debug.Log("Hours Remaining inside ---" + HoursRem + "Minutes Remaining" + MinutesRem + "Seconds Remaining ----" + SecondsRem);
             CurrentTimeRemains = "" + Mathf.Abs(0) + ":" + Mathf.Abs(0);
             TimeTextRem.text = CurrentTimeRemains;
             GameObject.Find("TICTOC").GetComponent<AudioSource>().Stop();
+            StartCoroutine(delayed_levelFail());
         }
 
         // In the last 30 seconds the text turns red. isAnimStarted makes the tick sound and

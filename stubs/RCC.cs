@@ -26,6 +26,20 @@ public class RCC_Camera : MonoBehaviour
     public float height;
 }
 
+/// <summary>
+/// An indicator button: a tap turns its side's indicator on, or off when it is on, and the other
+/// side's off. Saved as "IndicatorONLeft" and "IndicatorONRight", 1 on and 0 off.
+/// </summary>
 public class RCC_UIDashboardButton : MonoBehaviour
 {
+    public enum Side { Left, Right }
+    public Side side;
+
+    public void OnClicked()
+    {
+        string own = side == Side.Left ? "IndicatorONLeft" : "IndicatorONRight";
+        string other = side == Side.Left ? "IndicatorONRight" : "IndicatorONLeft";
+        PlayerPrefs.SetInt(own, PlayerPrefs.GetInt(own) == 1 ? 0 : 1);
+        PlayerPrefs.SetInt(other, 0);
+    }
 }

@@ -20,6 +20,7 @@ public abstract class GameTest : IDisposable
     {
         Engine.Reset();
         ConsoliAds.Instance.requests.Clear();
+        Billing.Clear();
     }
 
     public void Dispose()
