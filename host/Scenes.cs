@@ -175,7 +175,7 @@ public static class Scenes
         crossing.AddComponent<PedestrianVehicleCheckTrigger>();
         Add<BoxCollider>("TrafficCar").gameObject.AddComponent<TrafficSystemVehicle>();
         GameObject destination = Obj("Destination");
-        destination.transform.position = new Vector3(0, 0, 200);
+        destination.transform.position = new Vector3(100, 0, 100);
         Add<ArrowCheck>("Arrow").target = destination.transform;
         Add<ToolTip>("ToolTip");
         Add<LevelManager>("LevelManager");

@@ -35,6 +35,30 @@ public abstract class GameTest : IDisposable
         Engine.Frame();
     }
 
+    /// <summary>Starts a driving level with what the menu hands on in PlayerPrefs; the car's
+    /// scripts start in the second frame.</summary>
+    protected static GamePlayScript Drive(int level, int car = 0, int mode = 1)
+    {
+        PlayerPrefs.SetInt("GameMode", mode);
+        PlayerPrefs.SetInt("Selectedlevel", level);
+        PlayerPrefs.SetInt("Car", car);
+        Load(1);
+        Engine.Frame();
+        return Get<GamePlayScript>("GamePlayScript");
+    }
+
+    /// <summary>A and B touch with the given message, once a frame for n frames.</summary>
+    protected static void Touch(string message, string a, string b, int n = 1)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            Assert.True(Engine.Trigger(message, Obj(a), Obj(b)));
+            Engine.Frame();
+        }
+    }
+
+    protected static int XP { get { return PlayerPrefs.GetInt("XPS"); } set { PlayerPrefs.SetInt("XPS", value); } }
+
     protected static GameObject Obj(string name)
     {
         return GameObject.Find(name) ?? Engine.Objects.First(o => o.name == name);
