@@ -186,7 +186,6 @@ namespace UnityEngine
     {
         public Collision(GameObject other) { gameObject = other; }
         public GameObject gameObject { get; private set; }
-        public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
     }
 
     public class AudioClip : Object
@@ -231,7 +230,6 @@ namespace UnityEngine
         public static float timeScale = 1;
         public static float deltaTime { get { return Engine.Step * timeScale; } }
         public static float fixedDeltaTime { get { return Engine.Step; } }
-        public static float time { get { return (float)Engine.time; } }
     }
 
     public static class Input
