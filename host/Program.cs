@@ -1,11 +1,13 @@
-// The start: plays the engine's part. Loads scene 0, then reads lines from standard input, turns them
-// into taps, settings, tilts, waits and contacts, runs the frames and prints what changed.
+// The start: plays the engine's part. Loads scene 0 and runs its first frame, then reads lines from
+// standard input, turns them into taps, presses, drags, tilts, waits and contacts, runs the frames and
+// prints what changed. As in the engine, a finger reaches only what is shown.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class Program
@@ -19,7 +21,8 @@ public static class Program
         Scenes.Register();
         Engine.Output = logged.Add;
         Engine.Load(0);
-        Console.WriteLine("scene " + Application.loadedLevelName);
+        Console.WriteLine("scene = " + Application.loadedLevelName);
+        Step(Engine.Frame);
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -28,20 +31,33 @@ public static class Program
                 continue;
             if (Console.IsInputRedirected)
                 Console.WriteLine("> " + line);
-            Dictionary<object, string> before = State();
-            try
-            {
-                Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
-            }
-            catch (Exception e)
-            {
-                Console.WriteLine("cannot: " + (e is TargetInvocationException ? e.InnerException : e).Message);
-            }
-            foreach (var group in logged.GroupBy(l => l))
-                Console.WriteLine(group.Count() > 1 ? group.Key + "  (x" + group.Count() + ")" : group.Key);
-            logged.Clear();
-            Print(before, State());
+            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            Step(() => Run(words));
         }
+    }
+
+    /// <summary>Does the step, then prints its log lines and what it changed.</summary>
+    static void Step(Action step)
+    {
+        Dictionary<object, string> before = State();
+        GameObject first = Engine.Objects.FirstOrDefault();
+        try
+        {
+            step();
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("cannot: " + e.Message);
+        }
+        foreach (var group in logged.GroupBy(l => l))
+            Console.WriteLine(group.Count() > 1 ? group.Key + "  (x" + group.Count() + ")" : group.Key);
+        logged.Clear();
+        bool loaded = Engine.Objects.FirstOrDefault() != first;
+        if (loaded)
+            Console.WriteLine("scene = " + Application.loadedLevelName);
+        Print(before, State());
+        if (loaded)
+            Step(Engine.Frame);
     }
 
     static void Run(string[] w)
@@ -49,7 +65,12 @@ public static class Program
         switch (w[0])
         {
             case "tap":
-                Tap(w[1], w.Length > 2 ? w[2] : null);
+                Tap(w[1]);
+                Engine.Frame();
+                break;
+            case "press":
+            case "release":
+                Engine.Send(Shown(w[1]), w[0] == "press" ? "OnPointerDown" : "OnPointerUp", new PointerEventData());
                 Engine.Frame();
                 break;
             case "set":
@@ -105,48 +126,41 @@ public static class Program
         return g;
     }
 
-    static void Tap(string target, string arg)
+    /// <summary>The object of that name that is shown (active in hierarchy), which a finger can reach.</summary>
+    static GameObject Shown(string name)
     {
-        string[] p = target.Split('.');
-        GameObject g = GameObject.Find(p[0]);
-        if (g == null)
-            throw new Exception("no active object " + p[0]);
-        foreach (Component c in g.GetComponents<Component>())
-        {
-            MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == p[1] && x.GetParameters().Length == (arg == null ? 0 : 1));
-            if (m != null)
-            {
-                m.Invoke(c, arg == null ? null : new object[] { Convert(arg, m.GetParameters()[0].ParameterType) });
-                return;
-            }
-        }
-        throw new Exception("no method " + target);
+        GameObject g = Find(name);
+        if (!g.activeInHierarchy)
+            throw new Exception(name + " is not shown");
+        return g;
     }
 
+    /// <summary>A click on a shown, interactable button: its onClick, as the scene wired it.</summary>
+    static void Tap(string name)
+    {
+        Button button = Shown(name).GetComponent<Button>();
+        if (button == null)
+            throw new Exception(name + " is not a button");
+        if (!button.interactable)
+            throw new Exception(name + " is not interactable");
+        button.onClick();
+    }
+
+    /// <summary>Only what a finger drags or the car's motion sets: a slider's value, the car's speed and steering.</summary>
     static void Set(string target, string value)
     {
         string[] p = target.Split('.');
-        foreach (Component c in Find(p[0]).GetComponents<Component>())
-        {
-            FieldInfo f = c.GetType().GetField(p[1]);
-            PropertyInfo prop = c.GetType().GetProperty(p[1]);
-            if (f != null)
-            {
-                f.SetValue(c, Convert(value, f.FieldType));
-                return;
-            }
-            if (prop != null && prop.CanWrite)
-            {
-                prop.SetValue(c, Convert(value, prop.PropertyType));
-                return;
-            }
-        }
-        throw new Exception("no member " + target);
-    }
-
-    static object Convert(string value, Type type)
-    {
-        return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+        GameObject g = Shown(p[0]);
+        Slider slider = g.GetComponent<Slider>();
+        RCC_CarControllerV3 car = g.GetComponent<RCC_CarControllerV3>();
+        if (slider != null && p[1] == "value")
+            slider.value = float.Parse(value);
+        else if (car != null && p[1] == "speed")
+            car.speed = float.Parse(value);
+        else if (car != null && p[1] == "steerInput")
+            car.steerInput = float.Parse(value);
+        else
+            throw new Exception(target + " is not set by a finger or the car's motion");
     }
 
     static void Show(GameObject g)
@@ -179,7 +193,6 @@ public static class Program
     static Dictionary<object, string> State()
     {
         Dictionary<object, string> s = new Dictionary<object, string>();
-        s["scene"] = Application.loadedLevelName;
         s["timeScale"] = Time.timeScale.ToString();
         s["skybox"] = RenderSettings.skybox ? RenderSettings.skybox.name : "none";
         foreach (KeyValuePair<string, int> p in Engine.Prefs)

@@ -1,6 +1,9 @@
 // Plays the part of the engine's scene files: builds the game's three scenes in code and wires each
-// script's fields as the scene in the editor would have them. No art: objects are empty placeholders.
+// script's fields and each button's handlers as the scene in the editor would have them. No art:
+// objects are empty placeholders.
+using System;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class Scenes
@@ -27,6 +30,22 @@ public static class Scenes
         return Obj(name, parent, active).AddComponent<T>();
     }
 
+    /// <summary>Makes g a button whose On Click list calls the handler.</summary>
+    static GameObject Clicks(GameObject g, Action handler)
+    {
+        g.AddComponent<Button>().onClick = handler;
+        return g;
+    }
+
+    /// <summary>Gives g an Event Trigger that calls down on pointer down and up on pointer up.</summary>
+    static GameObject Holds(GameObject g, Action down, Action up)
+    {
+        EventTrigger trigger = g.AddComponent<EventTrigger>();
+        trigger.pointerDown = down;
+        trigger.pointerUp = up;
+        return g;
+    }
+
     static void MainMenu()
     {
         MainMenuScript m = Add<MainMenuScript>("MainMenuScript");
@@ -39,14 +58,21 @@ public static class Scenes
         m.RedLight = Obj("RedLight", m.MainMenu);
         m.YellowLight = Obj("YellowLight", m.MainMenu, false);
         m.GreenLight = Obj("GreenLight", m.MainMenu, false);
-        m.RemoveAdsTZ = Obj("RemoveAdsTZ", m.MainMenu);
+        m.RemoveAdsTZ = Clicks(Obj("RemoveAdsTZ", m.MainMenu), m.BuyRemoveAds);
+        Clicks(Obj("Play", m.MainMenu), m.Play_Button);
+        Clicks(Obj("More", m.MainMenu), m.More);
+        Clicks(Obj("RateUs", m.MainMenu), m.RateUs);
+        Clicks(Obj("Restore", m.MainMenu), m.RestorPurchases);
         m.CoinsText = Add<Text>("CoinsText").gameObject;
         m.RestoreMessageDialog = Obj("RestoreMessageDialog", null, false);
         m.RestoreMessagetext = Add<Text>("RestoreMessagetext", m.RestoreMessageDialog);
+        Clicks(Obj("RestoreOK", m.RestoreMessageDialog), m.RestoreMessageOK);
         m.LoadingPanal = Obj("LoadingPanal", null, false);
 
         m.ModeSelection = Obj("ModeSelection", null, false);
-        m.Relaxmode = Add<Button>("Relaxmode", m.ModeSelection).gameObject;
+        Clicks(Obj("Mode1", m.ModeSelection), () => m.Mode_Button(1));
+        m.Relaxmode = Clicks(Obj("Relaxmode", m.ModeSelection), () => m.Mode_Button(2));
+        Clicks(Obj("ModeBack", m.ModeSelection), m.Back_Button_Mode_To_Menu);
 
         m.carSelection = Obj("carSelection", null, false);
         m.carSelectionPanal = Obj("carSelectionPanal", null, false);
@@ -54,10 +80,10 @@ public static class Scenes
         m.CarsSelect = new GameObject[5];
         for (int i = 0; i < 5; i++)
             m.CarsSelect[i] = Obj("CarSelect" + i, m.carSelection, i == 0);
-        m.next = Obj("next", m.carSelectionPanal);
-        m.back = Obj("back", m.carSelectionPanal, false);
-        m.BuyButton = Add<Button>("BuyButton", m.carSelectionPanal).gameObject;
-        m.OKButtonInCarSelect = Add<Button>("OKButtonInCarSelect", m.carSelectionPanal).gameObject;
+        m.next = Clicks(Obj("next", m.carSelectionPanal), m.carChange);
+        m.back = Clicks(Obj("back", m.carSelectionPanal, false), m.carChangeBack);
+        m.BuyButton = Clicks(Obj("BuyButton", m.carSelectionPanal), m.buyButton);
+        m.OKButtonInCarSelect = Clicks(Obj("OKButtonInCarSelect", m.carSelectionPanal), m.CarSelcted);
         m.carPricePanal = Obj("carPricePanal", m.carSelectionPanal, false);
         m.CarPriceText = Add<Text>("CarPriceText", m.carPricePanal).gameObject;
 
@@ -66,13 +92,14 @@ public static class Scenes
         m.Stars = new GameObject[20];
         for (int i = 0; i < 20; i++)
         {
-            Button level = Add<Button>("Level" + (i + 1), m.LevelSelection);
-            level.interactable = false;
-            m.Levels[i] = level.gameObject;
+            int level = i;
+            m.Levels[i] = Clicks(Obj("Level" + (i + 1), m.LevelSelection), () => m.Level_selection(level));
+            m.Levels[i].GetComponent<Button>().interactable = false;
             m.Stars[i] = Obj("Stars" + (i + 1), m.LevelSelection);
             for (int s = 1; s <= 3; s++)
                 Obj("Star" + s, m.Stars[i], false);
         }
+        Clicks(Obj("LevelBack", m.LevelSelection), m.Back_Button_LevelSelection_To_Mode);
     }
 
     static void GamePlay()
@@ -86,15 +113,28 @@ public static class Scenes
         g.LevelCompleted = Obj("LevelCompleted", null, false);
         g.TotaleBonus = Add<Text>("TotaleBonus", g.LevelCompleted).gameObject;
         g.StarsBouns = Obj("StarsBouns", g.LevelCompleted);
+        Clicks(Obj("Next", g.LevelCompleted), g.NextLevel_Button);
         g.LevelFailed = Obj("LevelFailed", null, false);
+        Clicks(Obj("Resume", g.PausePanal), g.Resume_Button);
+        foreach (GameObject panel in new GameObject[] { g.PausePanal, g.LevelCompleted, g.LevelFailed })
+        {
+            Clicks(Obj("Restart", panel), g.Restart_Button);
+            Clicks(Obj("Home", panel), g.Home_Button);
+        }
         g.LoadingPanal = Obj("LoadingPanal", null, false);
         g.ObjectivePlanal = Obj("ObjectivePlanal", null, false);
         g.ObjectiveText = Add<Text>("ObjectiveText", g.ObjectivePlanal);
+        Clicks(Obj("ObjectiveOK", g.ObjectivePlanal), g.ObjectiveOK);
         g.TutorialPanal = Obj("TutorialPanal", null, false);
+        Clicks(Obj("TutorialNext", g.TutorialPanal), g.TutorialNext);
         g.Tutorial = new GameObject[4];
         for (int i = 0; i < 4; i++)
             g.Tutorial[i] = Obj("Tutorial" + (i + 1), g.TutorialPanal, i == 0);
         g.GamePlayButons = Obj("GamePlayButons");
+        Clicks(Obj("Pause", g.GamePlayButons), g.Pause_Button);
+        Clicks(Obj("SeatBelt", g.GamePlayButons), g.SeatBelt);
+        Clicks(Obj("Wippers", g.GamePlayButons), g.Wippers);
+        Clicks(Obj("CarFly", g.GamePlayButons), g.Car_Fly);
         g.MyText = Add<Text>("MyText", null, false);
         g.WipersText = Add<Text>("WipersText", g.GamePlayButons);
         g.XP = Add<Text>("XP");
@@ -105,9 +145,13 @@ public static class Scenes
         g.RccUIGas = Add<RCC_UIController>("Gas", g.carsCanvas);
         g.RccUICTLeft = Add<RCC_UIController>("SteerLeft", g.carsCanvas);
         g.RccUICTRight = Add<RCC_UIController>("SteerRight", g.carsCanvas);
+        Holds(g.RccUICTLeft.gameObject, g.IsClickedDown, g.IsClikedUp);
+        Holds(g.RccUICTRight.gameObject, g.IsClickedDown, g.IsClikedUp);
         g.IndicatorLeft = Add<RCC_UIDashboardButton>("IndicatorLeft", g.carsCanvas);
         g.IndicatorRight = Add<RCC_UIDashboardButton>("IndicatorRight", g.carsCanvas);
         g.IndicatorRight.side = RCC_UIDashboardButton.Side.Right;
+        Clicks(g.IndicatorLeft.gameObject, g.IndicatorLeft.OnClicked);
+        Clicks(g.IndicatorRight.gameObject, g.IndicatorRight.OnClicked);
 
         g.timePanal = Obj("timePanal");
         TimeScriptStandard timer = g.timePanal.AddComponent<TimeScriptStandard>();
@@ -202,20 +246,24 @@ public static class Scenes
         a.moving_velocity = 10;
         a.ResetValue = 0.1f;
         a.speedImage = Add<Image>("SpeedImage");
-        a.startEngineButton = Obj("StartEngineButton");
-        a.TakeOffButton = Obj("TakeOffButton", null, false);
-        a.RaceButton = Obj("RaceButton", null, false);
-        a.BrakeButton = Obj("BrakeButton", null, false);
+        a.startEngineButton = Clicks(Obj("StartEngineButton"), a.StartEngineClicked);
+        a.TakeOffButton = Clicks(Obj("TakeOffButton", null, false), a.TakeOff);
+        a.RaceButton = Holds(Obj("RaceButton", null, false), a.RaceButtonPressed, a.RaceButtonReleased);
+        a.BrakeButton = Holds(Obj("BrakeButton", null, false), a.BrakeButtonPressed, a.BrakeButtonReleased);
         a.PauseButton = Obj("PauseButton", null, false);
         a.SwitchCamButton = Obj("SwitchCamButton", null, false);
         a.Throttle = Obj("Throttle", null, false);
         a.UpDownSlider = Add<Slider>("UpDownSlider", a.Throttle);
         a.UpDownSlider.minValue = -1;
         a.UpDownSlider.onValueChanged = v => a.SliderValChange();
+        Holds(a.UpDownSlider.gameObject, null, a.OnSliderUp);
         a.SpeedBar = Obj("SpeedBar");
         a.NosParticle = Obj("NosParticle", heli, false);
         a.Car_contols = Obj("Car_contols");
-        heli.AddComponent<tilting>().joystick = Obj("Joystick", null, false);
+        Clicks(Obj("SwitchControls", a.Car_contols), a.SwitchControls);
+        tilting tilt = heli.AddComponent<tilting>();
+        tilt.joystick = Obj("Joystick", null, false);
+        Clicks(Obj("Tilt", a.Car_contols), tilt.switchtilt);
 
         GameObject car = Obj("FlyingCar");
         car.AddComponent<Rigidbody>();
@@ -223,5 +271,6 @@ public static class Scenes
         f.Fuel_faild = Obj("Fuel_faild", null, false);
         f.sound = new AudioClip { name = "FuelOut" };
         f.life = Add<Slider>("Fuel");
+        Holds(Obj("FlyButton"), f.Fly, f.Fly2);
     }
 }

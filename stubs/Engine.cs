@@ -139,7 +139,8 @@ namespace UnityEngine
             return true;
         }
 
-        static void Send(GameObject g, string message, object argument)
+        /// <summary>The message, by name, to the scripts of g.</summary>
+        public static void Send(GameObject g, string message, object argument)
         {
             foreach (MonoBehaviour b in g.GetComponents<MonoBehaviour>())
                 Call(b, message, argument);

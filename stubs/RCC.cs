@@ -1,6 +1,7 @@
 // Stand-in for the car-controller library's components that GamePlayScript uses: plain fields, no
 // vehicle physics. The host and the tests set the inputs and the speed.
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 public class RCC_CarControllerV3 : MonoBehaviour
 {
@@ -8,10 +9,20 @@ public class RCC_CarControllerV3 : MonoBehaviour
     public float speed;
 }
 
-/// <summary>A held pedal or steering button.</summary>
+/// <summary>A held pedal or steering button: pressing from pointer down to pointer up.</summary>
 public class RCC_UIController : MonoBehaviour
 {
     public bool pressing;
+
+    public void OnPointerDown(PointerEventData data)
+    {
+        pressing = true;
+    }
+
+    public void OnPointerUp(PointerEventData data)
+    {
+        pressing = false;
+    }
 }
 
 public class RCC_DashboardInputs : MonoBehaviour

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's UI: Text, Slider, Button and Image, and the pointer event data of
-// UnityEngine.EventSystems. Nothing is drawn.
+// Stand-in for the Unity engine's UI: Text, Slider, Button and Image, and the pointer event data and
+// the event trigger of UnityEngine.EventSystems. Nothing is drawn.
 using System;
 using UnityEngine;
 
@@ -14,6 +14,8 @@ namespace UnityEngine.UI
     public class Button : MonoBehaviour
     {
         public bool interactable = true;
+        /// <summary>The handler the scene wires, as the editor's On Click list.</summary>
+        public Action onClick;
     }
 
     public class Image : MonoBehaviour
@@ -51,5 +53,24 @@ namespace UnityEngine.EventSystems
 {
     public class PointerEventData
     {
+    }
+
+    /// <summary>Runs the handlers the scene gave it when a finger goes down on or comes up from its object.</summary>
+    public class EventTrigger : MonoBehaviour
+    {
+        public Action pointerDown;
+        public Action pointerUp;
+
+        public void OnPointerDown(PointerEventData data)
+        {
+            if (pointerDown != null)
+                pointerDown();
+        }
+
+        public void OnPointerUp(PointerEventData data)
+        {
+            if (pointerUp != null)
+                pointerUp();
+        }
     }
 }
