@@ -806,7 +806,7 @@ public class GamePlayScript : MonoBehaviour
     }
     public void Car_Fly()
     {
-
+        Application.LoadLevel(2);
     }
     public void Wippers()
     {

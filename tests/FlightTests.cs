@@ -18,10 +18,12 @@ public class FlightTests : GameTest
     [InlineData(0, "Model1")]
     [InlineData(1, "Model1")]
     [InlineData(4, "Model4")]
-    public void Flight_shows_only_the_model_of_the_saved_car(int car, string shown)
+    public void Car_fly_opens_the_flight_scene_with_only_the_model_of_the_saved_car(int car, string shown)
     {
-        PlayerPrefs.SetInt("Car", car);
-        Load(2);
+        Drive(0, car).Car_Fly();
+        Engine.Frame();
+        Engine.Frame();
+        Assert.Equal("Flight", Application.loadedLevelName);
         foreach (string model in new[] { "Model1", "Model2", "Model3", "Model4" })
             Assert.Equal(model == shown, Obj(model).activeSelf);
     }
