@@ -20,9 +20,7 @@ public static class Program
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Scenes.Register();
         Engine.Output = logged.Add;
-        Engine.Load(0);
-        Console.WriteLine("scene = " + Application.loadedLevelName);
-        Step(Engine.Frame);
+        Step(() => Engine.Load(0));
         string line;
         while ((line = Console.ReadLine()) != null)
         {
