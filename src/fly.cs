@@ -10,6 +10,8 @@ using UnityEngine.UI;
 public class fly : MonoBehaviour {
     private float force = 150.0f;
     private bool PressFly;
+    private bool Draining;
+    private bool FuelOut;
     public GameObject Fuel_faild;
     public AudioClip sound;
     public Slider life;
@@ -27,15 +29,19 @@ public class fly : MonoBehaviour {
     void Update () {
         if (PressFly)
         {
-            if (life.value == 0)
+            if (life.value == 0 && !FuelOut)
             {
+                FuelOut = true;
                 StartCoroutine(Fuel_finish());
             }
             GetComponent<Rigidbody>().AddForce(Vector3.up * force, ForceMode.Impulse);
             GetComponent<Rigidbody>().useGravity = false;
-            // A new Fuel coroutine starts every frame while held. Each one subtracts 3 one second
-            // later, so the drain grows with frame rate.
-            StartCoroutine(Fuel());
+            // One Fuel coroutine at a time: it subtracts 3 a second later, so the drain is 3 a second.
+            if (!Draining)
+            {
+                Draining = true;
+                StartCoroutine(Fuel());
+            }
         }
         else
         {
@@ -68,6 +74,7 @@ public class fly : MonoBehaviour {
     {
         yield return new WaitForSeconds(1);
         life.value = life.value - 3;
+        Draining = false;
     }
 
     IEnumerator Fuel_finish()

@@ -197,7 +197,7 @@ namespace UnityEngine
         public bool isPlaying;
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { Engine.Write("PlayClipAtPoint " + clip.name); }
     }
 
     public class Material : Object

@@ -133,12 +133,15 @@ public class FlightTests : GameTest
         Assert.False(body.useGravity);
         Assert.Equal(150, body.addedForce.y);
         Engine.Wait(1);
-        Assert.InRange(fuel.value, 1, 297);
+        Assert.Equal(297, fuel.value);
+        Engine.Wait(1.1f);
+        Assert.Equal(294, fuel.value);
         Assert.False(Obj("Fuel_faild").activeSelf);
-        Engine.Wait(3);
+        Engine.Wait(101);
         Assert.Equal(0, fuel.value);
         Assert.True(Obj("Fuel_faild").activeSelf);
         Assert.Equal(0, Time.timeScale);
+        Assert.Single(Engine.Lines, l => l == "PlayClipAtPoint FuelOut");
         f.Fly2();
         Engine.Frame();
         Assert.True(body.useGravity);
