@@ -594,9 +594,9 @@ public class GamePlayScript : MonoBehaviour
             XP.text = " XP: " + PlayerPrefs.GetInt("XPS");
             SeatBeltCheckOnStart = false;
         }
-        // Fires once on the first gas press in a raining level and is then blocked by
-        // wipersOnOffONStart. The Wippers reward does not clear this flag.
-        if (RccUIGas.pressing && IsRaining  && wipersOnOffONStart)
+        // Fires once on the first gas press in a raining level without the wipers on, and is then
+        // blocked by wipersOnOffONStart.
+        if (RccUIGas.pressing && IsRaining && !wippersClickedOnce && wipersOnOffONStart)
         {
             PlayerPrefs.SetInt("XPS", PlayerPrefs.GetInt("XPS") - 20);
             StartCoroutine(Showtext());

@@ -120,6 +120,10 @@ public class DrivingTests : GameTest
         g.Wippers();
         Assert.Equal(20, XP);
         Assert.Equal("Wipers already on", Message());
+        Get<RCC_UIController>("Gas").pressing = true;
+        Engine.Wait(1.5f);
+        Assert.Equal(0, XP);
+        Assert.Equal("No seatbelt -20XP ", Message());
 
         g = Drive(0);
         g.Wippers();
