@@ -95,13 +95,13 @@ public class TimeScriptStandard : MonoBehaviour
     }
 
     /// <summary>
-    /// Ticks once a second and restarts itself. Seconds roll from 59 to 1 and minutes the same way,
-    /// and hours wrap to 1 after 24.
+    /// Ticks once a second and restarts itself; while stop is set it waits and does not count.
+    /// Seconds roll from 59 to 1 and minutes the same way, and hours wrap to 1 after 24.
     /// </summary>
     IEnumerator StartTimer()
     {
 
-        if (stop)
+        while (stop)
             yield return null;
 
         wait = new WaitForSeconds(1);
@@ -181,14 +181,15 @@ public class TimeScriptStandard : MonoBehaviour
         if (SecondsRem > -1)
 			SecondsRem = 60 - seconds;
 
-        // Example: seconds at 59 gives SecondsRem 1, which shows "0:0", stops the tick sound and
-        // fails the level.
+        // Example: seconds at 59 gives SecondsRem 1, which shows "0:0", stops the tick sound and the
+        // timer, and fails the level.
         if (HoursRem == 0 && MinutesRem == 0 && SecondsRem <= 1)
         {
             Debug.Log("Hours Remaining inside ---" + HoursRem + "Minutes Remaining" + MinutesRem + "Seconds Remaining ----" + SecondsRem);
             CurrentTimeRemains = "" + Mathf.Abs(0) + ":" + Mathf.Abs(0);
             TimeTextRem.text = CurrentTimeRemains;
             GameObject.Find("TICTOC").GetComponent<AudioSource>().Stop();
+            stop = true;
             StartCoroutine(delayed_levelFail());
         }
 
@@ -207,14 +208,18 @@ public class TimeScriptStandard : MonoBehaviour
 
         timeText.text = CurrentTime;
 
-        // Pads seconds under 10: MinutesRem 5 and SecondsRem 7 give "05:07".
+        // Once time is up the "0:0" above stays.
+        if (stop)
+            return;
+
+        // Pads minutes and seconds under 10: MinutesRem 5 and SecondsRem 7 give "05:07".
         if (SecondsRem < 10)
         {
-            CurrentTimeRemains = "0" + Mathf.Abs(MinutesRem) + ":" + "0" + Mathf.Abs(SecondsRem);
+            CurrentTimeRemains = Mathf.Abs(MinutesRem).ToString("00") + ":" + "0" + Mathf.Abs(SecondsRem);
         }
         else
         {
-            CurrentTimeRemains = "0" + Mathf.Abs(MinutesRem) + ":" + Mathf.Abs(SecondsRem);
+            CurrentTimeRemains = Mathf.Abs(MinutesRem).ToString("00") + ":" + Mathf.Abs(SecondsRem);
         }
         TimeTextRem.text = CurrentTimeRemains;
 

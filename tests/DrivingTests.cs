@@ -232,7 +232,13 @@ public class DrivingTests : GameTest
         Engine.Wait(1);
         Assert.Equal("01:59", left.text);
         Assert.Equal("08:28:01", Get<Text>("TimeText").text);
-        Engine.Wait(50);
+        TimeScriptStandard timer = Get<TimeScriptStandard>("timePanal");
+        timer.stop = true;
+        Engine.Wait(3);
+        timer.stop = false;
+        Engine.Wait(1.1f);
+        Assert.Equal("08:28:03", Get<Text>("TimeText").text);
+        Engine.Wait(48);
         Assert.Equal("01:09", left.text);
         Assert.Equal(Color.white, left.color);
         Engine.Wait(39);
@@ -244,6 +250,7 @@ public class DrivingTests : GameTest
         Assert.False(Obj("LevelFailed").activeSelf);
         Engine.Wait(1);
         Assert.True(Obj("LevelFailed").activeSelf);
+        Assert.Equal("0:0", left.text);
     }
 
     [Fact]
@@ -251,7 +258,7 @@ public class DrivingTests : GameTest
     {
         Drive(5);
         Engine.Wait(1);
-        Assert.Equal("032:59", Get<Text>("TimeTextRem").text);
+        Assert.Equal("32:59", Get<Text>("TimeTextRem").text);
         Engine.Wait(130);
         Assert.False(Obj("LevelFailed").activeSelf);
     }
