@@ -82,7 +82,7 @@ public class GamePlayScript : MonoBehaviour
     private int previousFailCount;
     private int finalLevelCount;
     private int finalFailCount;
-    private int i =1;
+    private int tutorialPage =1;
     private float steerInput;
 
   public RCC_CarControllerV3 carScript;
@@ -99,7 +99,7 @@ public class GamePlayScript : MonoBehaviour
 
     private bool isclicked;
     private bool IdicatorFlag;
-    private float secondssss;
+    private float seconds;
     private bool wippersClickedOnce;
     private bool SeatBeltOnOnce;
     private bool SeatBeltOnOnceXP;
@@ -605,7 +605,7 @@ public class GamePlayScript : MonoBehaviour
             wipersOnOffONStart = false;
         }
         steerInput = carScript.steerInput;
-        secondssss += Time.deltaTime;
+        seconds += Time.deltaTime;
     }
     /// <summary>
     /// Sequence: the loading panel covers the driving UI, then the objective panel opens.
@@ -729,15 +729,15 @@ public class GamePlayScript : MonoBehaviour
 
     }
     /// <summary>
-    /// i starts at 1, so the first call hides page 0 and shows page 1. After page 3 is shown, i
-    /// reaches 4 and the tutorial closes, so Tutorial needs at least 4 entries.
+    /// tutorialPage starts at 1, so the first call hides page 0 and shows page 1. After page 3 is
+    /// shown, tutorialPage reaches 4 and the tutorial closes, so Tutorial needs at least 4 entries.
     /// </summary>
     public void TutorialNext()
     {
-        Tutorial[i-1].SetActive(false);
-        Tutorial[i].SetActive(true);
-        i++;
-        if (i == 4 )
+        Tutorial[tutorialPage-1].SetActive(false);
+        Tutorial[tutorialPage].SetActive(true);
+        tutorialPage++;
+        if (tutorialPage == 4 )
         {
             TutorialClose();
         }

@@ -68,10 +68,10 @@ public GameObject RemoveAdsTZ;
 
         CoinsText.GetComponent<Text>().text = PlayerPrefs.GetInt("Coins").ToString();
         // Unlocked_levels is the highest unlocked index, and the loop below includes it. A value
-        // of 0 opens one level, so Levels and Stars need at least a + 1 entries.
-        int a = PlayerPrefs.GetInt("Unlocked_levels", 0);
+        // of 0 opens one level, so Levels and Stars need one entry more than the value.
+        int unlocked_levels = PlayerPrefs.GetInt("Unlocked_levels", 0);
         // Relax mode opens only once the stored value is 5 or more.
-        if (a <= 4)
+        if (unlocked_levels <= 4)
         {
             Relaxmode.GetComponent<Button>().interactable = false;
         }
@@ -80,7 +80,7 @@ public GameObject RemoveAdsTZ;
             Relaxmode.GetComponent<Button>().interactable = true;
         }
 
-        for (int i = 0; i <= a; i++)
+        for (int i = 0; i <= unlocked_levels; i++)
         {
             Levels[i].GetComponent<Button>().interactable = true;
 
