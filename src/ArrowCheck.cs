@@ -17,6 +17,6 @@ public class ArrowCheck : MonoBehaviour
 
 	private void Update()
 	{
-		base.gameObject.transform.LookAt(this.target);
+		transform.LookAt(target);
 	}
 }

@@ -122,7 +122,6 @@ public class GamePlayScript : MonoBehaviour
         Time.timeScale = 1;
 
         LevelCompleteCoins = 75;
-        PlayerPrefs.GetInt("Coins", 0);
 
         TotaleStars = 3;
 
@@ -155,7 +154,6 @@ public class GamePlayScript : MonoBehaviour
             carsCamera.GetComponent<RCC_Camera>().height = 4;
 
         }
-        PlayerPrefs.GetInt("Unlocked_levels", 0);
 
         // In GameMode 2 the timer script and its panel are switched off along with the stars
         // panel, so no time limit applies.
@@ -671,11 +669,9 @@ public class GamePlayScript : MonoBehaviour
 
         // The reward is the fixed LevelCompleteCoins, 75, per completed level. It is added to the
         // saved coin total.
-        int BonusPerLevel = LevelCompleteCoins;
+        TotaleBonus.GetComponent<Text>().text = "Totle Bonus       " + LevelCompleteCoins;
 
-        TotaleBonus.GetComponent<Text>().text = "Totle Bonus       " + BonusPerLevel;
-
-        PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + BonusPerLevel);
+        PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + LevelCompleteCoins);
 
     }
    
@@ -826,12 +822,12 @@ public class GamePlayScript : MonoBehaviour
         }
         else if (!wippersClickedOnce && !IsRaining)
         {
-            MyText.text = "" + "No Need for wipers";
+            MyText.text = "No Need for wipers";
             MyText.gameObject.SetActive(true);
         }
         else
         {
-            MyText.text = "" + "Wipers already on";
+            MyText.text = "Wipers already on";
             MyText.gameObject.SetActive(true);
         }
     }
@@ -849,7 +845,7 @@ public class GamePlayScript : MonoBehaviour
             if (!SeatBeltOnOnceXP)
             {
                 PlayerPrefs.SetInt("XPS", PlayerPrefs.GetInt("XPS") + 20);
-                MyText.text = "" + "20XP awarded";
+                MyText.text = "20XP awarded";
 
                 MyText.gameObject.SetActive(true);
                 SeatBeltOnOnceXP = true;
@@ -857,7 +853,7 @@ public class GamePlayScript : MonoBehaviour
             }
             else
             {
-                MyText.text = "" + "Seatbelt on";
+                MyText.text = "Seatbelt on";
                 MyText.gameObject.SetActive(true);
             }
 
@@ -868,7 +864,7 @@ public class GamePlayScript : MonoBehaviour
         else if (carScript.speed > 20 && !SeatBeltOnOnce)
         {
             PlayerPrefs.SetInt("XPS", PlayerPrefs.GetInt("XPS") - 20);
-            MyText.text = "" + "Late seatbelt  -20XP";
+            MyText.text = "Late seatbelt  -20XP";
 
             MyText.gameObject.SetActive(true);
             SeatBeltOnOnce = true;
@@ -876,7 +872,7 @@ public class GamePlayScript : MonoBehaviour
         }
         else
         {
-            MyText.text = "" + "Seatbelt is off";
+            MyText.text = "Seatbelt is off";
             MyText.gameObject.SetActive(true);
             // Clearing SeatBeltOnOnce also arms the Update penalty again if SeatBeltCheckOnStart
             // has not fired yet.

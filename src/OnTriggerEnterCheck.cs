@@ -28,7 +28,6 @@ public class OnTriggerEnterCheck : MonoBehaviour
     void Start()
     {
         Count = 0;
-        int i = PlayerPrefs.GetInt("TotaleRings", 0);
 
         // Ring order is the child order under the level's Points entry. "Selectedlevel" must be a
         // valid index into Points.

@@ -25,7 +25,7 @@ public class TimeScriptStandard : MonoBehaviour
     public bool stop;
     bool isAnimStarted = false;
     int maxH, maxM;
-    UnityEngine.WaitForSeconds wait;
+    WaitForSeconds wait;
 
     public void settime(int H, int M, int S)
     {
@@ -186,7 +186,7 @@ public class TimeScriptStandard : MonoBehaviour
         if (HoursRem == 0 && MinutesRem == 0 && SecondsRem <= 1)
         {
             Debug.Log("Hours Remaining inside ---" + HoursRem + "Minutes Remaining" + MinutesRem + "Seconds Remaining ----" + SecondsRem);
-            CurrentTimeRemains = "" + Mathf.Abs(0) + ":" + Mathf.Abs(0);
+            CurrentTimeRemains = "0:0";
             TimeTextRem.text = CurrentTimeRemains;
             GameObject.Find("TICTOC").GetComponent<AudioSource>().Stop();
             stop = true;
